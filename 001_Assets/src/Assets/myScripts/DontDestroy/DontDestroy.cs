@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DontDestroy : MonoBehaviour
+{
+	public virtual void Start()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
+}

@@ -1,0 +1,2 @@
+[System.Serializable]
+public enum HintType { Take, Use}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MapDisableMoveScript : MonoBehaviour
+{
+    public void Disable()
+    {
+        CameraMoveButton.Coding = true;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MapEnableMoveScript : MonoBehaviour
+{
+    public void Enable()
+    {
+        CameraMoveButton.Coding = false;
+    }
+}

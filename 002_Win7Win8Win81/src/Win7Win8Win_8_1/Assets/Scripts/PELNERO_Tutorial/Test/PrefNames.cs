@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum PrefNames
+{
+    Yacht_Scene, 
+    Yacht_CameraPosition, 
+    FloorEnable
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public enum YachtSceneNames
+{
+    StartScene,
+    Large_Bedroom,
+    Hall_Stairway_New,
+    Room_2_Bedroom,
+    Dining_Room,
+    Pool_Deck,
+    Kitchen,
+    Party_Deck,
+    Crew_Quarters,
+    Crew_Bathroom,
+    Suite,
+    Bridge,
+    Captain_Quarters,
+    Party_Room,
+    Sun_Deck,
+    Engine_Room,
+    Sea_Floor
+}
