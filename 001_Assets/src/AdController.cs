@@ -14,7 +14,7 @@ public class AdController : MonoBehaviour {
 	public bool 	amazonStore = false;
 	[System.NonSerialized] public static bool isAmazonStore = false;
 	
-	private string 	configFileUrl = "https://config.example/progs/adcontroller";
+	public string 	configFileUrl = "https://config.example/progs/adcontroller";
 	public string	gameName = ""; // should be one single word, eg.: CookieRun, NinjaRun, Connect4 etc.
 	public bool 	masterEnable 		= true;
 	public bool		AdCDownloadStop 	= false;

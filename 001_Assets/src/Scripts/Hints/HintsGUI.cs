@@ -20,7 +20,7 @@ public class HintsGUI : MonoBehaviour
 
 	public virtual void helperClicked()
 	{
-		GameObject.Find("Hints").SendMessage("helperClicked");
+		GameObject.Find("Hints").SendMessage("helperClicked", SceneManager.GetActiveScene().name);
 	}
 
 	public virtual void hintsRequesterYes()

@@ -75,4 +75,20 @@ public class tsAdMob : MonoBehaviour
 		GameObject.Find("AdController").SendMessage("adDone", SendMessageOptions.DontRequireReceiver);
 		cacheInterstitials();
 	}
+
+	public virtual void adMobBannerAction(string action)
+	{
+		if (action == "show")
+		{
+			GoogleMobileAd.ShowBanner();
+		}
+		else if (action == "hide")
+		{
+			GoogleMobileAd.HideBanner();
+		}
+		else if (action == "remove")
+		{
+			GoogleMobileAd.DestroyBanner();
+		}
+	}
 }

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ScaleObjectController : MonoBehaviour
+{
+    public Transform ScaleObject;
+
+    public Transform GetScaleobject()
+    {
+        return ScaleObject;
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+public class ExitDoor : MonoBehaviour
+{
+    public static event UnityAction<bool> DisableCameraMoveEvent;
+}
