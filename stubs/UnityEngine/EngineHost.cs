@@ -36,6 +36,9 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> Objects() { return _objects.ToList(); }
 
+        // An object of the scene by name, active or not (GameObject.Find sees active ones only).
+        public static GameObject FindAny(string name) { return _objects.FirstOrDefault(g => g.name == name && !g._prefab && !g.Root()._prefab); }
+
         internal static void Register(GameObject go)
         {
             _objects.Add(go);
@@ -87,6 +90,7 @@ namespace UnityEngine
             foreach (GameObject go in _objects.Where(g => g.transform.parent == null && !g._dontDestroy).ToList())
                 go.DestroyTree();
             Active = new SceneManagement.Scene(scene.Name, scene.Index);
+            Debug.Log("Scene loaded: " + scene.Name + " (" + scene.Index + ")");
             Build(scene.Build);
             foreach (GameObject go in Objects())
                 if (go.activeInHierarchy)
