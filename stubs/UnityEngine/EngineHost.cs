@@ -261,8 +261,12 @@ namespace UnityEngine
             {
                 Type p = m.GetParameters()[0].ParameterType;
                 object value = arg;
-                if (value == null) value = p.IsValueType ? Activator.CreateInstance(p) : null;
-                else if (!p.IsInstanceOfType(value))
+                if (value == null)
+                {
+                    Debug.LogError("Failed to call function " + name + " of class " + target.GetType().Name + ": calling function " + name + " with no parameters but the function requires 1.");
+                    return true;
+                }
+                if (!p.IsInstanceOfType(value))
                 {
                     try { value = Convert.ChangeType(value, p); }
                     catch (Exception) { Debug.LogError("Failed to call function " + name + " of class " + target.GetType().Name); return true; }
