@@ -124,8 +124,10 @@ namespace UnityEngine
             data.delta = delta;
             data.position = data.position + delta;
             Pointer<IDragHandler>(h => h.OnDrag(data));
-            Pointer<IEndDragHandler>(h => h.OnEndDrag(data));
+            // The release, as Unity's input module does it: up, click (the pressed object stays eligible), end of drag.
             Pointer<IPointerUpHandler>(h => h.OnPointerUp(data));
+            Pointer<IPointerClickHandler>(h => h.OnPointerClick(data));
+            Pointer<IEndDragHandler>(h => h.OnEndDrag(data));
         }
 
         static void Pointer<T>(Action<T> send)
