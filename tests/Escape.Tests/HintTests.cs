@@ -12,7 +12,9 @@ namespace Escape.Tests
         class LevelGUI : MonoBehaviour
         {
             public int hintsShown;
+            public bool? doorOpened;
             void tsShowHint() { hintsShown++; }
+            void codeFromDoorDone(bool correct) { doorOpened = correct; }
         }
 
         static void Start(int hints = -1)
@@ -120,6 +122,20 @@ namespace Escape.Tests
             EngineHost.Advance(1);
             Assert.Equal(Vector3.one, GameObject.Find("YachtBigAd").transform.localScale);
             Assert.NotNull(GameObject.Find("YachtBigAdNoClick"));
+        }
+
+        [Fact]
+        public void TheRightDoorCodeOnTheKeypadOpensTheDoor()
+        {
+            Start();
+            LevelGUI gui = Load("Level1", "_GUI");
+            GameObject.Find("CBridge").SendMessage("openDoorCodePanel", "4829");
+            Assert.Null(GameObject.Find("_FingerGestureObj"));
+            foreach (char digit in "4829") GameObject.Find("Keypad/Button-" + digit).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            Assert.True(gui.doorOpened);
+            Assert.NotNull(GameObject.Find("_FingerGestureObj"));
+            EngineHost.Advance(1);
+            Assert.Null(GameObject.Find("Keypad"));
         }
 
         [Fact]
