@@ -37,7 +37,7 @@ namespace UnityEngine
         internal static IEnumerable<GameObject> Objects() { return _objects.ToList(); }
 
         // An object of the scene by name, active or not (GameObject.Find sees active ones only).
-        public static GameObject FindAny(string name) { return _objects.FirstOrDefault(g => g.name == name && !g._prefab && !g.Root()._prefab); }
+        public static GameObject FindAny(string name) { return _objects.FirstOrDefault(g => g.name == name && !g.Root()._prefab); }
 
         internal static void Register(GameObject go)
         {

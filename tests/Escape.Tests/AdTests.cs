@@ -71,12 +71,7 @@ namespace Escape.Tests
         [Fact]
         public void MainMenuAdShowsChartBoostOnceCached()
         {
-            Make("tsChartBoost", null, null, typeof(tsChartBoost));
-            Make("tsAdMob", null, null, typeof(tsAdMob));
-            AdController ac = Make("AdController", null, g => g.GetComponent<AdController>().AdCDownloadStop = true, typeof(AdController)).GetComponent<AdController>();
-            PlayerPrefs.SetInt("AdCDownloadStop", 1);
-            ac.gameName = "Escape";
-            EngineHost.Advance(3);
+            AdController ac = Ads();
             Assert.True(AdController.chartBoostReady);
             ac.showAd("MainMenu");
             EngineHost.Advance(2);
