@@ -93,6 +93,8 @@ namespace Escape.Host
             if (go.GetComponent<UILabel>() != null) text += ", label \"" + go.GetComponent<UILabel>().text + "\"";
             if (go.GetComponent<Text>() != null) text += ", text \"" + go.GetComponent<Text>().text + "\"";
             if (go.GetComponent<Collider>() != null) text += ", collider " + (go.GetComponent<Collider>().enabled ? "on" : "off");
+            if (go.GetComponent<CanvasGroup>() != null) text += ", alpha " + go.GetComponent<CanvasGroup>().alpha.ToString("0.00", CultureInfo.InvariantCulture);
+            if (go.transform.childCount > 0) text += ", children " + go.transform.childCount;
             Console.WriteLine(text);
         }
     }

@@ -40,7 +40,10 @@ namespace Escape.Host
         static void Main(string configFileUrl)
         {
             Obj("FonLevelSelect");
-            Obj("FingerGestures");
+            Add<KeepMe>("FingerGesturesPlugin").renameTo = "FingerGestures";
+            Add<ComingSoon>("ComingSoon");
+            Add<FanComingSoon>("FanComingSoon");
+            Add<Test>("Test");
             AndroidBackKey back = Add<AndroidBackKey>("AndroidBackKey");
             back.quitOnLevel0 = true;
             gameController game = Add<gameController>("gameController");
@@ -84,6 +87,7 @@ namespace Escape.Host
             Obj("Button-Close", purchase.transform).transform.localPosition = new Vector3(440, 0, 0);
 
             Add<HintsGUI>("Panel-Hints", ui);
+            Add<FreeHint>("Panel-FreeHint", ui);
             GameObject requester = Obj("Panel-HintsRequester", ui, -5000);
             requester.AddComponent<HintsAndPurchaseHandler>();
             Label("Label-HintsRequester", requester.transform, "");
@@ -115,6 +119,7 @@ namespace Escape.Host
 
             MenuGUIController menus = Add<MenuGUIController>("Panel-Menus", ui);
             menus.mainMenu = Obj("Menu-Main", menus.transform);
+            Add<FlurryEvent>("Button-More", menus.mainMenu.transform).eventName = "mmMore";
             menus.stageMenu = Obj("Menu-Stage", menus.transform);
             menus.levelMansionMenu = Obj("Menu-Mansion", menus.transform);
             menus.levelHorrorMenu = Obj("Menu-Horror", menus.transform);
@@ -149,6 +154,11 @@ namespace Escape.Host
             Obj("_GUI");
             Obj("_FingerGestureObj");
             Obj("CBridge").AddComponent<CBridge>();
+            AndroidBackKey back = Add<AndroidBackKey>("AndroidBackKey");
+            back.callGO = GameObject.Find("Panel-Menus");
+            back.callFunc = "showInGameMenu";
+            Add<enableDisableFingerGestures>("FingerGesturesSwitch");
+            Add<showAdOnNextSceneLoad>("ShowAdOnNextSceneLoad");
         }
 
         static void Prison()
@@ -164,7 +174,9 @@ namespace Escape.Host
         }
 
         // The yacht room: the camera, the full-screen camera control, a keypad, the test item
-        // menus and one opening item (a cabinet) in front of the camera at the screen's centre.
+        // menus, a fading message, a fire, the map's move switches, and in front of the camera
+        // a cabinet at the screen's centre, a drawer left of it, a box right of it, a porthole
+        // above it (a view point for the camera) and the fire below it.
         static void YachtRoom()
         {
             GameObject cam = Obj("MainCamera");
@@ -174,12 +186,19 @@ namespace Escape.Host
             Add<CameraMoveButton>("CameraMoveButton", Obj("Controls").AddComponent<Controls>().transform);
             Keypad(null);
 
-            GameObject cabinet = Obj("Cabinet");
-            cabinet.tag = "Events";
-            cabinet.transform.localPosition = new Vector3(640, 360, 10);
-            cabinet.AddComponent<BoxCollider>().size = new Vector3(200, 200, 1);
-            cabinet.AddComponent<OpenItemRotateWithEvent>().Rotate = new Vector3(0, 90, 0);
-            cabinet.AddComponent<OffCollider>();
+            Item("Cabinet", "Events", 640, 360).AddComponent<OpenItemRotateWithEvent>().Rotate = new Vector3(0, 90, 0);
+            Item("Drawer", "Events", 320, 360).AddComponent<OpenItemMoveWithEvent>().Move = new Vector3(0, 0, -60);
+            Item("Box", "Events", 960, 360).AddComponent<OpenItemWithEvent>();
+            foreach (string name in new[] { "Cabinet", "Drawer", "Box" })
+                GameObject.Find(name).AddComponent<OffCollider>();
+            Transform view = Obj("ViewPoint-Porthole").transform;
+            view.localPosition = new Vector3(640, 500, -100);
+            view.localEulerAngles = new Vector3(20, 0, 0);
+            Item("Porthole", "Scale", 640, 600).AddComponent<ScaleObjectController>().ScaleObject = view;
+            Item("Fire", "Untagged", 640, 120).AddComponent<FiredObjectEventListener>();
+            Add<CanvasAlphaAppearing>("Canvas-Message").gameObject.AddComponent<CanvasGroup>();
+            Add<MapDisableMoveScript>("Map-DisableMove");
+            Add<MapEnableMoveScript>("Map-EnableMove");
 
             TestTakeItemMenu take = Button<TestTakeItemMenu>("TestTakeItemMenu", null);
             take.Menu = ItemMenu<TestItemsMenuOffButton>(take.transform, out take.ScrollMenu);
@@ -192,6 +211,16 @@ namespace Escape.Host
             TestBuutonUseItem useItem = Button<TestBuutonUseItem>("UseItem", null);
             useItem.Label = ItemLabel(useItem.gameObject);
             use.ButtonPref = EngineHost.Prefab(useItem.gameObject);
+        }
+
+        // An object in front of the camera at a screen point, with a box collider.
+        static GameObject Item(string name, string tag, float x, float y)
+        {
+            GameObject item = Obj(name);
+            item.tag = tag;
+            item.transform.localPosition = new Vector3(x, y, 10);
+            item.AddComponent<BoxCollider>().size = new Vector3(200, 200, 1);
+            return item;
         }
 
         // A test item menu, closed: its scroll list and its Off button.

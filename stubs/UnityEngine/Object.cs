@@ -241,6 +241,7 @@ namespace UnityEngine
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
         public Vector3 localEulerAngles { get; set; }
+        public int childCount { get { return _children.Count; } }
 
         public Vector3 position
         {
