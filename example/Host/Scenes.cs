@@ -186,11 +186,9 @@ namespace Escape.Host
             Add<CameraMoveButton>("CameraMoveButton", Obj("Controls").AddComponent<Controls>().transform);
             Keypad(null);
 
-            Item("Cabinet", "Events", 640, 360).AddComponent<OpenItemRotateWithEvent>().Rotate = new Vector3(0, 90, 0);
-            Item("Drawer", "Events", 320, 360).AddComponent<OpenItemMoveWithEvent>().Move = new Vector3(0, 0, -60);
-            Item("Box", "Events", 960, 360).AddComponent<OpenItemWithEvent>();
-            foreach (string name in new[] { "Cabinet", "Drawer", "Box" })
-                GameObject.Find(name).AddComponent<OffCollider>();
+            Opening<OpenItemRotateWithEvent>("Cabinet", 640).Rotate = new Vector3(0, 90, 0);
+            Opening<OpenItemMoveWithEvent>("Drawer", 320).Move = new Vector3(0, 0, -60);
+            Opening<OpenItemWithEvent>("Box", 960);
             Transform view = Obj("ViewPoint-Porthole").transform;
             view.localPosition = new Vector3(640, 500, -100);
             view.localEulerAngles = new Vector3(20, 0, 0);
@@ -221,6 +219,15 @@ namespace Escape.Host
             item.transform.localPosition = new Vector3(x, y, 10);
             item.AddComponent<BoxCollider>().size = new Vector3(200, 200, 1);
             return item;
+        }
+
+        // An item that opens on a tap, in the row at the screen's middle height; once open, its
+        // collider goes off.
+        static T Opening<T>(string name, float x) where T : Component
+        {
+            GameObject item = Item(name, "Events", x, 360);
+            item.AddComponent<OffCollider>();
+            return item.AddComponent<T>();
         }
 
         // A test item menu, closed: its scroll list and its Off button.
