@@ -47,6 +47,16 @@ namespace Escape.Tests
         }
 
         [Fact]
+        public void TheHintHelperShowsWhenAsked()
+        {
+            Start();
+            Assert.Equal(-5000, Y("Panel-Hints"));
+            GameObject.Find("Hints").SendMessage("showHideHelper", true);
+            EngineHost.RunFrame();
+            Assert.Equal(0, Y("Panel-Hints"));
+        }
+
+        [Fact]
         public void UsingAHintShowsItInTheLevelAndSavesTheCount()
         {
             Start(2);

@@ -41,7 +41,7 @@ namespace Escape.Tests
                     c.inGameMenu = c.hintRequester = c.IAPMenu = new GameObject("Other");
                 }, typeof(MenuGUIController)).GetComponent<MenuGUIController>();
             });
-            EngineHost.AddScene("Mansion-1", 2, () => { });
+            EngineHost.AddScene("Mansion-4", 5, () => { });
             SceneManager.LoadScene("main");
             Assert.Null(GameObject.Find("FonLevelSelect"));
             m.SendMessage("mmLevelSelect");
@@ -52,9 +52,13 @@ namespace Escape.Tests
             Assert.Equal("Stage", Shown());
             m.SendMessage("backFromStageMenu");
             Assert.Equal("Main", Shown());
+            m.SendMessage("hideMenus");
+            m.SendMessage("showHintRequester");
+            EngineHost.Advance(0.6f);
+            Assert.True(m.hintRequester.activeSelf);
             m.SendMessage("stageMansion");
-            m.SendMessage("clicked");
-            Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+            m.SendMessage("clicked", 3);
+            Assert.Equal(5, SceneManager.GetActiveScene().buildIndex);
         }
 
         [Theory]

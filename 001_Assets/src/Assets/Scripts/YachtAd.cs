@@ -243,7 +243,7 @@ public class YachtAd:MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 			SceneManager.LoadScene(0);
 		}
-		else 
+		else if (!prisonGameOverActive)
 			showOtherGamesGameOverScreen();
 	}
 	

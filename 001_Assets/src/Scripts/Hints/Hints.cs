@@ -132,7 +132,7 @@ public class Hints : MonoBehaviour
 		if (show)
 		{
 			yield return !Application.isLoadingLevel;
-			int y2 = -5000;
+			int y2 = 0;
 			Vector3 current2 = obj.transform.localPosition;
 			current2.y = y2;
 			obj.transform.localPosition = current2;

@@ -132,6 +132,7 @@ public class MenuGUIController : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.5f);
 		activeMenu = "HintRequester";
+		hintRequester.SetActive(true);
 		hintRequester.SendMessage("showMenu", -1);
 	}
 
@@ -139,6 +140,7 @@ public class MenuGUIController : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.5f);
 		activeMenu = "HintPurchase";
+		IAPMenu.SetActive(true);
 		IAPMenu.SendMessage("showMenu", -1);
 	}
 
@@ -147,10 +149,8 @@ public class MenuGUIController : MonoBehaviour
 		activeMenu = "Congrat";
 	}
 
-	public virtual void clicked()
+	public virtual void clicked(int id)
 	{
-		int id;
-		id = default(int);
 		if (activeMenu == "Main")
 		{
 			if (id == 0)
