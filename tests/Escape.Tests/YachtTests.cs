@@ -78,6 +78,21 @@ namespace Escape.Tests
         }
 
         [Fact]
+        public void ANewTouchTurnsTheCameraOnceTheFirstIsLifted()
+        {
+            Transform cam = Cam();
+            var button = GameObject.Find("CameraMoveButton").GetComponent<CameraMoveButton>();
+            foreach (int finger in new[] { 0, 1 })
+            {
+                var touch = new UnityEngine.EventSystems.PointerEventData { pointerId = finger, delta = new Vector2(10, 5) };
+                button.OnPointerDown(touch);
+                button.OnDrag(touch);
+                button.OnPointerUp(touch);
+            }
+            Assert.Equal(new Vector3(-2, 4, 0), cam.localEulerAngles);
+        }
+
+        [Fact]
         public void ClickNotDragOpensAnEventItemAndMovesToAScaleViewPoint()
         {
             Transform cam = Cam();

@@ -179,6 +179,10 @@ public class CameraMoveButton : MonoBehaviour, IPointerDownHandler, IDragHandler
 
     public void OnPointerUp(PointerEventData upData)
     {
+        if (upData.pointerId == _dragFinger)
+        {
+            _dragFinger = -1;
+        }
     }
 
     private bool CheckDragTime()
