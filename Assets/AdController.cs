@@ -645,8 +645,7 @@ public class AdController : MonoBehaviour {
 	public void setRevMobStatus(string myStatus) {
 		revMobStatus = myStatus;
 		
-		float timer;
-		timer = Time.realtimeSinceStartup - revMobTimer;
+		float timer = Time.realtimeSinceStartup - revMobTimer;
 		myDebug("revMobStatus=" + revMobStatus + " in " + timer + " s");
 		
 		

@@ -46,7 +46,6 @@ public class SocialPanel:MonoBehaviour
 		}
 
 
-		GameObject go = gameObject;
 		
 		if (showAd)
 			rateBtn.SetActive(true);
@@ -54,15 +53,14 @@ public class SocialPanel:MonoBehaviour
 			rateBtn.SetActive(false);
 
 		if (show){
-			float x = -140.0f;
-			Vector3 pos = go.transform.localPosition;
-			pos.x = x;
-			go.transform.localPosition = pos;
-			iTween.MoveTo (go, new Hashtable { {"x", 0}, {"time", 0.8f}, {"islocal", true}, {"easetype", "easeOutQuad"} });
+			Vector3 pos = gameObject.transform.localPosition;
+			pos.x = -140.0f;
+			gameObject.transform.localPosition = pos;
+			iTween.MoveTo (gameObject, new Hashtable { {"x", 0}, {"time", 0.8f}, {"islocal", true}, {"easetype", "easeOutQuad"} });
 		}
 
 		else{
-			iTween.MoveTo (go, new Hashtable { {"x", -140}, {"time", 0.8f}, {"islocal", true}, {"easetype", "easeInQuad"} });
+			iTween.MoveTo (gameObject, new Hashtable { {"x", -140}, {"time", 0.8f}, {"islocal", true}, {"easetype", "easeInQuad"} });
 		}
 
 

@@ -30,9 +30,8 @@ public class YachtAd:MonoBehaviour
 		int screenSize = Screen.width * Screen.height;
 		int initialSize = screenSize;
 		
-		int y = -220;
 		Vector3 mmAdPos = yachtMMAd.transform.localPosition;
-		mmAdPos.y = y;
+		mmAdPos.y = -220;
 		yachtMMAd.transform.localPosition = mmAdPos;
 		
 		if (ObscuredPrefs.HasKey("size")){
@@ -49,9 +48,8 @@ public class YachtAd:MonoBehaviour
 		float sw = Screen.height;
 
 		if ((sh/sw) < 1.4f){
-			int x = 390;
 				Vector3 pos = closeButton.transform.localPosition;
-				pos.x = x;
+				pos.x = 390;
 				closeButton.transform.localPosition = pos;
 		}
 
@@ -180,9 +178,8 @@ public class YachtAd:MonoBehaviour
 	
 		lockMMClick = false;
 
-		int y = -220;
 		Vector3 mmAdPos = yachtMMAd.transform.localPosition;
-		mmAdPos.y = y;
+		mmAdPos.y = -220;
 		yachtMMAd.transform.localPosition = mmAdPos;
 		
 		yachtMMAd.SetActive(true);

@@ -24,9 +24,8 @@ public class gameController:MonoBehaviour
 					go = GameObject.Find("Panel-Purchase/Button-Close");
 			
 					if (go != null){
-						int x = 390;
 						Vector3 pos = go.transform.localPosition;
-						pos.x = x;
+						pos.x = 390;
 						go.transform.localPosition = pos;
 						}
 				}
@@ -39,9 +38,8 @@ public class gameController:MonoBehaviour
 	public void Start(){
 		GameObject go;
 		
-		int x = -5000;
 		Vector3 pos = GameObject.Find("Panel-loading").transform.localPosition;
-		pos.y = x;
+		pos.y = -5000;
 		GameObject.Find("Panel-loading").transform.localPosition = pos;
 		
 
@@ -83,11 +81,8 @@ public class gameController:MonoBehaviour
 	}
 
 	public void changeUIBMessageTarget(string objectName, GameObject target){
-		UIButtonMessage myComp = null;
-		GameObject myGUIButtonObj = null;
-		
-		myGUIButtonObj = GameObject.Find(objectName);
-		myComp =  myGUIButtonObj.GetComponent("UIButtonMessage") as UIButtonMessage;
+		GameObject myGUIButtonObj = GameObject.Find(objectName);
+		UIButtonMessage myComp = myGUIButtonObj.GetComponent<UIButtonMessage>();
 		myComp.target = target;
 
 	}

@@ -30,14 +30,14 @@ public class tsChartBoost : MonoBehaviour
 
 	public virtual void OnEnable()
 	{
-		ChartboostSDK.Chartboost.didCacheInterstitial += new Action<ChartboostSDK.CBLocation>(didCacheInterstitial);
-		ChartboostSDK.Chartboost.didFailToLoadInterstitial += new Action<ChartboostSDK.CBLocation, ChartboostSDK.CBImpressionError>(didFailToLoadInterstitial);
+		ChartboostSDK.Chartboost.didCacheInterstitial += didCacheInterstitial;
+		ChartboostSDK.Chartboost.didFailToLoadInterstitial += didFailToLoadInterstitial;
 	}
 
 	public virtual void OnDisable()
 	{
-		ChartboostSDK.Chartboost.didCacheInterstitial -= new Action<ChartboostSDK.CBLocation>(didCacheInterstitial);
-		ChartboostSDK.Chartboost.didFailToLoadInterstitial -= new Action<ChartboostSDK.CBLocation, ChartboostSDK.CBImpressionError>(didFailToLoadInterstitial);
+		ChartboostSDK.Chartboost.didCacheInterstitial -= didCacheInterstitial;
+		ChartboostSDK.Chartboost.didFailToLoadInterstitial -= didFailToLoadInterstitial;
 	}
 
 	public virtual void showMoreGames()

@@ -10,13 +10,10 @@ public class CBridge : MonoBehaviour
 	{
 		fingerGestures = GameObject.Find("!!FingerGestureObj");
 		fingerGestures.SetActive(false);
-		var Go = gameObject;
-		var Func = "prisonDoorCodePanelDone";
-		var Code = "4829";
 		var codePanelVars = new Hashtable() {
-			{ "Go", Go },
-			{ "Func", Func },
-			{ "Code", Code }
+			{ "Go", gameObject },
+			{ "Func", "prisonDoorCodePanelDone" },
+			{ "Code", "4829" }
 		};
 		GameObject.Find("Panel-RequesterCode").SendMessage("open", codePanelVars);
 	}
@@ -36,13 +33,10 @@ public class CBridge : MonoBehaviour
 	{
 		fingerGestures = GameObject.Find("_FingerGestureObj");
 		fingerGestures.SetActive(false);
-		var Go = gameObject;
-		var Func = "doorCodePanelDone";
-		var Code = code;
 		var codePanelVars = new Hashtable() {
-			{ "Go", Go },
-			{ "Func", Func },
-			{ "Code", Code }
+			{ "Go", gameObject },
+			{ "Func", "doorCodePanelDone" },
+			{ "Code", code }
 		};
 		GameObject.Find("Panel-RequesterCode").SendMessage("open", codePanelVars);
 	}
@@ -58,13 +52,10 @@ public class CBridge : MonoBehaviour
 	{
 		fingerGestures = GameObject.Find("_FingerGestureObj");
 		fingerGestures.SetActive(false);
-		var Go = gameObject;
-		var Func = "digitCodePanelDone";
-		var Code = code;
 		var codePanelVars = new Hashtable() {
-			{ "Go", Go },
-			{ "Func", Func },
-			{ "Code", Code }
+			{ "Go", gameObject },
+			{ "Func", "digitCodePanelDone" },
+			{ "Code", code }
 		};
 		GameObject.Find("Panel-RequesterCode").SendMessage("open", codePanelVars);
 	}

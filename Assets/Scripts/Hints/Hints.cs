@@ -38,8 +38,7 @@ public class Hints : MonoBehaviour
 			hints = ObscuredPrefs.GetInt("h");
 		}
 		yield return new WaitForSeconds(1f);
-		GameObject obj = GameObject.Find("Panel-Hints");
-		myHintButton = obj;
+		myHintButton = GameObject.Find("Panel-Hints");
 	}
 
 	public virtual void OnLevelWasLoaded()
@@ -59,18 +58,16 @@ public class Hints : MonoBehaviour
 		GameObject obj = GameObject.Find("Panel-Purchase");
 		if (show)
 		{
-			int y = 0;
 			Vector3 current = obj.transform.localPosition;
-			current.y = y;
+			current.y = 0;
 			obj.transform.localPosition = current;
 			setFingerGestures(false);
 		}
 		else
 		{
-			int y2 = -5000;
-			Vector3 current2 = obj.transform.localPosition;
-			current2.y = y2;
-			obj.transform.localPosition = current2;
+			Vector3 current = obj.transform.localPosition;
+			current.y = -5000;
+			obj.transform.localPosition = current;
 			setFingerGestures(true);
 		}
 	}
@@ -132,16 +129,14 @@ public class Hints : MonoBehaviour
 		if (show)
 		{
 			yield return !Application.isLoadingLevel;
-			int y2 = 0;
-			Vector3 current2 = obj.transform.localPosition;
-			current2.y = y2;
-			obj.transform.localPosition = current2;
+			Vector3 current = obj.transform.localPosition;
+			current.y = 0;
+			obj.transform.localPosition = current;
 		}
 		else
 		{
-			int y = -5000;
 			Vector3 current = obj.transform.localPosition;
-			current.y = y;
+			current.y = -5000;
 			obj.transform.localPosition = current;
 		}
 	}
@@ -177,9 +172,8 @@ public class Hints : MonoBehaviour
 	public virtual void showHintsRequester()
 	{
 		GameObject obj = GameObject.Find("Panel-HintsRequester");
-		int y = 0;
 		Vector3 current = obj.transform.localPosition;
-		current.y = y;
+		current.y = 0;
 		obj.transform.localPosition = current;
 		string labelText = "You have " + hints + " hints\nDo you\nwant to use one now?";
 		if (hints == 1)
@@ -193,9 +187,8 @@ public class Hints : MonoBehaviour
 	public virtual void closeHintsRequester()
 	{
 		GameObject obj = GameObject.Find("Panel-HintsRequester");
-		int y = -5000;
 		Vector3 current = obj.transform.localPosition;
-		current.y = y;
+		current.y = -5000;
 		obj.transform.localPosition = current;
 		setFingerGestures(true);
 	}
@@ -229,9 +222,8 @@ public class Hints : MonoBehaviour
 	public virtual IEnumerator loading(int lev)
 	{
 		GameObject obj = GameObject.Find("Panel-loading");
-		int y = 0;
 		Vector3 current = obj.transform.localPosition;
-		current.y = y;
+		current.y = 0;
 		obj.transform.localPosition = current;
 		float mytimer = Time.realtimeSinceStartup + 3f;
 		while (SceneManager.GetActiveScene().buildIndex == lev)
@@ -244,9 +236,8 @@ public class Hints : MonoBehaviour
 		}
 		iTween.MoveTo(obj, iTween.Hash("y", -1000, "time", 2f, "islocal", true, "easetype", "easeoutcubic"));
 		yield return new WaitForSeconds(2.5f);
-		int y2 = -5000;
 		Vector3 current2 = GameObject.Find("Panel-loading").transform.localPosition;
-		current2.y = y2;
+		current2.y = -5000;
 		GameObject.Find("Panel-loading").transform.localPosition = current2;
 	}
 
@@ -260,9 +251,8 @@ public class Hints : MonoBehaviour
 			ObscuredPrefs.Save();
 		}
 		GameObject obj = GameObject.Find("Panel-PrisonIntro");
-		int y = 0;
 		Vector3 current = obj.transform.localPosition;
-		current.y = y;
+		current.y = 0;
 		obj.transform.localPosition = current;
 		obj.transform.localScale = new Vector3(0.1f, 0.1f, 1f);
 		iTween.ScaleTo(obj, iTween.Hash("x", 1, "y", 1, "time", 1f, "islocal", true, "easetype", "easeoutback"));
@@ -271,9 +261,8 @@ public class Hints : MonoBehaviour
 	public virtual void exitPrisonIntro()
 	{
 		GameObject obj = GameObject.Find("Panel-PrisonIntro");
-		int y = -5000;
 		Vector3 current = obj.transform.localPosition;
-		current.y = y;
+		current.y = -5000;
 		obj.transform.localPosition = current;
 	}
 
@@ -297,10 +286,8 @@ public class Hints : MonoBehaviour
 
 	public virtual void setLabelText(string objectName, string myText)
 	{
-		UILabel labelControl = null;
-		GameObject labelObject = null;
-		labelObject = GameObject.Find(objectName);
-		labelControl = labelObject.GetComponent("UILabel") as UILabel;
+		GameObject labelObject = GameObject.Find(objectName);
+		UILabel labelControl = labelObject.GetComponent<UILabel>();
 		labelControl.text = myText;
 	}
 }

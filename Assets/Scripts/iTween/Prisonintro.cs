@@ -4,9 +4,8 @@ public class Prisonintro : MonoBehaviour
 {
 	public virtual void exitPrisonIntro()
 	{
-		int y = -5000;
 		Vector3 current = gameObject.transform.localPosition;
-		current.y = y;
+		current.y = -5000;
 		gameObject.transform.localPosition = current;
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class tsAdMob : MonoBehaviour
@@ -24,16 +23,16 @@ public class tsAdMob : MonoBehaviour
 
 	public virtual void OnEnable()
 	{
-		GoogleMobileAd.OnInterstitialLoaded += new Action(OnInterstisialsLoaded);
-		GoogleMobileAd.OnInterstitialFailedLoading += new Action(OnInterstitialFailedLoading);
-		GoogleMobileAd.OnInterstitialClosed += new Action(OnInterstisialsClosed);
+		GoogleMobileAd.OnInterstitialLoaded += OnInterstisialsLoaded;
+		GoogleMobileAd.OnInterstitialFailedLoading += OnInterstitialFailedLoading;
+		GoogleMobileAd.OnInterstitialClosed += OnInterstisialsClosed;
 	}
 
 	public virtual void OnDisable()
 	{
-		GoogleMobileAd.OnInterstitialLoaded -= new Action(OnInterstisialsLoaded);
-		GoogleMobileAd.OnInterstitialFailedLoading -= new Action(OnInterstitialFailedLoading);
-		GoogleMobileAd.OnInterstitialClosed -= new Action(OnInterstisialsClosed);
+		GoogleMobileAd.OnInterstitialLoaded -= OnInterstisialsLoaded;
+		GoogleMobileAd.OnInterstitialFailedLoading -= OnInterstitialFailedLoading;
+		GoogleMobileAd.OnInterstitialClosed -= OnInterstisialsClosed;
 	}
 
 	public virtual void showInterstitial()
