@@ -36,18 +36,18 @@ public class SocialPanel:MonoBehaviour
 
 	public void showHideSocial(bool show){
 
-		bool showAd = false;
+		bool showRateBtn = false;
 
 		if (PlayerPrefs.HasKey("Level") && PlayerPrefs.HasKey("boot"))
 		{
 			if (PlayerPrefs.GetInt("Level") > 5 && PlayerPrefs.GetInt("boot") > 1)
-				showAd = true;
+				showRateBtn = true;
 
 		}
 
 
 		
-		if (showAd)
+		if (showRateBtn)
 			rateBtn.SetActive(true);
 		else
 			rateBtn.SetActive(false);

@@ -44,10 +44,10 @@ public class YachtAd:MonoBehaviour
 		}
 		fingerGestures = GameObject.Find("FingerGestures");
 
-		float sh = Screen.width;
-		float sw = Screen.height;
+		float sw = Screen.width;
+		float sh = Screen.height;
 
-		if ((sh/sw) < 1.4f){
+		if ((sw/sh) < 1.4f){
 				Vector3 pos = closeButton.transform.localPosition;
 				pos.x = 390;
 				closeButton.transform.localPosition = pos;

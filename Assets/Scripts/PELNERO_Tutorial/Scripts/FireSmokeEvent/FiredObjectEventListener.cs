@@ -25,15 +25,15 @@ public class FiredObjectEventListener : MonoBehaviour {
 
 
 	void OnEnable () {
-        OpenItemRotateWithEvent.OpenEvent += OpenItemWithEventOnOpenEvent;
+        OpenItemRotateWithEvent.OpenEvent += OnOpenEvent;
 	}
 
     void OnDisable()
     {
-        OpenItemRotateWithEvent.OpenEvent -= OpenItemWithEventOnOpenEvent;
+        OpenItemRotateWithEvent.OpenEvent -= OnOpenEvent;
     }
 
-    void OpenItemWithEventOnOpenEvent(bool onoff, bool fast, string name)
+    void OnOpenEvent(bool onoff, bool fast, string name)
     {
         if (fast)
         {

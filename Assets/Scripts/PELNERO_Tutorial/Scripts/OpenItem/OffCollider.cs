@@ -4,25 +4,25 @@ public class OffCollider : MonoBehaviour
 {
     void OnEnable()
     {
-        OpenItemRotateWithEvent.OpenEvent += OpenItemRotateWithEventOnOpenEvent;
+        OpenItemRotateWithEvent.OpenEvent += OnOpenEvent;
 
-        OpenItemWithEvent.OpenEvent += OpenItemRotateWithEventOnOpenEvent;
+        OpenItemWithEvent.OpenEvent += OnOpenEvent;
 
-        OpenItemMoveWithEvent.OpenItemEvent += OpenItemRotateWithEventOnOpenEvent;
+        OpenItemMoveWithEvent.OpenItemEvent += OnOpenEvent;
     }
 
     void OnDisable()
     {
-        OpenItemRotateWithEvent.OpenEvent -= OpenItemRotateWithEventOnOpenEvent;
+        OpenItemRotateWithEvent.OpenEvent -= OnOpenEvent;
 
-        OpenItemWithEvent.OpenEvent -= OpenItemRotateWithEventOnOpenEvent;
+        OpenItemWithEvent.OpenEvent -= OnOpenEvent;
 
-        OpenItemMoveWithEvent.OpenItemEvent -= OpenItemRotateWithEventOnOpenEvent;
+        OpenItemMoveWithEvent.OpenItemEvent -= OnOpenEvent;
     }
 
-    private void OpenItemRotateWithEventOnOpenEvent(bool arg0, bool b, string s)
+    private void OnOpenEvent(bool onoff, bool fast, string itemName)
     {
-        if (s == name)
+        if (itemName == name)
         {
             GetComponent<Collider>().enabled = false;
         }
