@@ -543,31 +543,31 @@ public class AdController : MonoBehaviour {
 		if (_readyToShow) currentAdPlacement = adPlacement;
 	}
 	
-	public bool isAdReady(object tNetwork) {
+	public bool isAdReady(string tNetwork) {
 		Boolean _ok = false;
-		if (object.Equals(tNetwork, "CHART") && chartBoostReady) {
+		if (tNetwork == "CHART" && chartBoostReady) {
 			displayChartBoostAd();
 			_ok = true;
 		}
-		if (object.Equals(tNetwork, "APPLV") && appLovinReady) {
+		if (tNetwork == "APPLV" && appLovinReady) {
 			displayAppLovinAd();
 			_ok = true;
 		}
-		if (object.Equals(tNetwork, "RVMOB") && revMobStatus != "disabled" && revMobStatus != "pause") {
+		if (tNetwork == "RVMOB" && revMobStatus != "disabled" && revMobStatus != "pause") {
 			displayRevMobAd();
 			_ok = true;
 		}
-		if (object.Equals(tNetwork, "ADMBI")) {
+		if (tNetwork == "ADMBI") {
 			if (adMobInterstitialsReady) {
 				_ok = true;
 				displayAdMobInterstitials();
 			} else cacheAdMobInterstitials();
 		}
-		if (object.Equals(tNetwork, "ADMOB") && displayingBanner == "") {
+		if (tNetwork == "ADMOB" && displayingBanner == "") {
 			displayAdMobAd();
 			_ok = true;
 		}
-		if (object.Equals(tNetwork, "APPLB") && displayingBanner == "") {
+		if (tNetwork == "APPLB" && displayingBanner == "") {
 			displayApplovinAdBanner();
 			_ok = true;
 		}
