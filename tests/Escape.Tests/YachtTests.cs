@@ -134,7 +134,7 @@ namespace Escape.Tests
             Assert.Equal(new[] { _SoundNames.DoorLocked }, sounds);
             EngineHost.Advance(0.45f);
             Assert.Equal("1234", pad.ScreenText.text);
-            EngineHost.Advance(0.05f);
+            EngineHost.Advance(EngineHost.FrameTime);
             Assert.Equal("", pad.ScreenText.text);
         }
 
@@ -150,7 +150,7 @@ namespace Escape.Tests
             Assert.Equal("Correct!", pad.ScreenText.text);
             EngineHost.Advance(0.45f);
             Assert.True(pad.gameObject.activeSelf);
-            EngineHost.Advance(0.05f);
+            EngineHost.Advance(EngineHost.FrameTime);
             Assert.False(pad.gameObject.activeSelf);
         }
 
@@ -199,7 +199,7 @@ namespace Escape.Tests
             if (more) canvas.GetComponent<CanvasAlphaAppearing>().MoreItem();
             EngineHost.Advance(offAt - 2.45f);
             Assert.True(canvas.activeSelf);
-            EngineHost.Advance(0.05f);
+            EngineHost.Advance(EngineHost.FrameTime);
             Assert.False(canvas.activeSelf);
             Assert.Equal(0, group.alpha);
         }
@@ -214,7 +214,7 @@ namespace Escape.Tests
             Make("Start", null, null, typeof(Button), typeof(StartButton)).GetComponent<Button>().onClick.Invoke();
             EngineHost.Advance(0.95f);
             Assert.Equal(-1, SceneManager.GetActiveScene().buildIndex);
-            EngineHost.Advance(0.05f);
+            EngineHost.Advance(EngineHost.FrameTime);
             Assert.Equal(index, SceneManager.GetActiveScene().buildIndex);
         }
 
